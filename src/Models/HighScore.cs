@@ -1,0 +1,127 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using SQLite;
+
+namespace Yatzy.Models
+{
+    [Table("HighScores")]
+    public class HighScore
+    {
+        /// <summary>
+        /// Opened for every instance, including rows that SQLite-net materialises from queries.
+        /// </summary>
+        readonly SQLiteConnection conn = new SQLiteConnection(App.DbPath);
+
+        [AutoIncrement]
+        [PrimaryKey]
+        public int _id { get; set; }   //note:  There can be only one primary key (PRIMARY KEY)
+
+
+        public string GameDate { get; set; }
+
+        public string PlayerName { get; set; }
+
+        public int Score { get; set; }
+
+        public int NumberOfGames { get; set; }
+
+
+        #region constructor
+
+        public HighScore()
+        {
+        }
+
+        public static void DropTable()
+        {
+            using (SQLiteConnection conn = new SQLiteConnection(App.DbPath))
+            {
+                // Creating the table first means the drop that follows has a table to act on, even
+                // on a fresh database.
+                conn.CreateTable<HighScore>();
+
+
+                conn.DropTable<HighScore>();
+            }
+        }
+
+        /// <summary>
+        /// Inserts the score, then keeps at most fifty rows each for one, two and three game
+        /// lengths.
+        /// </summary>
+        public static void SaveHighScores(string name, int score,int numberofgames)
+        {
+
+            using (SQLiteConnection conn = new SQLiteConnection(App.DbPath))
+            {
+                conn.CreateTable<HighScore>();
+
+                HighScore hs = new HighScore()
+                {
+                    GameDate = (DateTime.Now).ToString("MM/dd/yy  hh:mm tt"),
+                    PlayerName = name,
+                    Score = score,
+                    NumberOfGames = numberofgames
+                };
+                // Inserted before the lists are read, so the new score takes part in the trimming.
+                conn.Insert(hs);
+
+
+
+                //grab the high score list and check for over 50 entries
+                var table = conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(1)).OrderByDescending(o => o.Score);
+                ObservableCollection<HighScore> scoreList = new ObservableCollection<HighScore>(table);
+
+                var table1 = conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(2)).OrderByDescending(o => o.Score);
+                ObservableCollection<HighScore> scoreList1 = new ObservableCollection<HighScore>(table1);
+
+                var table2 = conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(3)).OrderByDescending(o => o.Score);
+                ObservableCollection<HighScore> scoreList2 = new ObservableCollection<HighScore>(table2);
+
+                // Rows are rewritten only when a list has grown past fifty, which avoids rewriting
+                // the table on every save.
+                if (scoreList.Count > 50 || scoreList1.Count > 50 || scoreList2.Count > 50)
+                {
+                    if (scoreList.Count > 50)
+                        scoreList = AdjustList(scoreList);
+
+                    if (scoreList1.Count > 50)
+                        scoreList1 = AdjustList(scoreList1);
+
+                    if (scoreList2.Count > 50)
+                        scoreList2 = AdjustList(scoreList2);
+
+                    //delete the existing high scores
+                    conn.DeleteAll<HighScore>();
+
+                    // insert all newly saved high scores
+                    if (scoreList.Count > 0)
+                        conn.InsertAll(scoreList);
+
+                    if (scoreList1.Count > 0)
+                        conn.InsertAll(scoreList1);
+
+                    if (scoreList2.Count > 0)
+                        conn.InsertAll(scoreList2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Keeps indexes 0 to 49. For example, 53 entries lose indexes 52, 51 and 50. The loop
+        /// counts down so each removal leaves the indexes still to visit unchanged.
+        /// </summary>
+        private static ObservableCollection<HighScore> AdjustList(ObservableCollection<HighScore> list)
+        {
+            for (int i = list.Count - 1; i > 49; i--)
+            {
+                list.RemoveAt(i);
+            }
+
+            return list;
+        }
+
+        #endregion
+    }
+}
