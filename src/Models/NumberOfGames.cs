@@ -5,7 +5,7 @@ namespace Yatzy.Models
     /// <summary>
     /// Game-length choice; only TextOpacity raises change notifications.
     /// </summary>
-    class NumberOfGames: ObservableObject
+    public class NumberOfGames: ObservableObject
     {
         private double textopacity;
 

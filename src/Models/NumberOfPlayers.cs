@@ -3,7 +3,7 @@ namespace Yatzy.Models
     /// <summary>
     /// Player-count choice with an id and display text; it has no change notification.
     /// </summary>
-    class NumberOfPlayers
+    public class NumberOfPlayers
     {
 
         public int _id { get; set; }

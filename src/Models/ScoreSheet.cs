@@ -8,7 +8,7 @@ namespace Yatzy.Models
     /// Holds three score columns per player for two players; the property setters raise no change
     /// notification, so replacing a collection does not refresh a bound view.
     /// </summary>
-    class ScoreSheet:ObservableObject
+    public class ScoreSheet:ObservableObject
     {
         /// <summary>
         /// Typed Boolean despite its name, so it holds a flag rather than text.

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using Yatzy.Controls;
 using Yatzy.Interfaces;
 using Yatzy.Models;
-using Yatzy.Util;
 using Yatzy.ViewModels;
 
 namespace Yatzy.Pages

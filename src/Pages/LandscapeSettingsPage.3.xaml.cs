@@ -4,19 +4,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Yatzy.Helpers;
 using Yatzy.Interfaces;
-using i18n = Yatzy.Helpers.i18n;
 
 namespace Yatzy.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LandscapeSettingsPage : ContentPage
     {
-        public LandscapeSettingsPage()
-        {
-            InitializeComponent();
-        }
-
-        private static DataTemplate CreateBoardItemTemplate()
+        internal static DataTemplate CreateBoardItemTemplate()
         {
             // The lambda is a factory, not a one-off view: the list invokes it for every row it
             // realises, so nothing created here may be cached outside it.
@@ -59,7 +52,7 @@ namespace Yatzy.Pages
         /// Unlike the other templates, this one has no opacity binding, so player-count rows are
         /// always drawn at full opacity.
         /// </summary>
-        private static DataTemplate CreateNumberOfPlayersItemTemplate()
+        internal static DataTemplate CreateNumberOfPlayersItemTemplate()
         {
             return new DataTemplate(() =>
             {
@@ -82,7 +75,7 @@ namespace Yatzy.Pages
             });
         }
 
-        private static DataTemplate CreateNumberOfGamesItemTemplate()
+        internal static DataTemplate CreateNumberOfGamesItemTemplate()
         {
             return new DataTemplate(() =>
             {
@@ -109,7 +102,7 @@ namespace Yatzy.Pages
         /// Each call builds a new template whose factory runs once per list item, so every row gets
         /// its own image and label instead of sharing view instances.
         /// </summary>
-        private static DataTemplate CreateDiceColorItemTemplate()
+        internal static DataTemplate CreateDiceColorItemTemplate()
         {
             return new DataTemplate(() =>
             {

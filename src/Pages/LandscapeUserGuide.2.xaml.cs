@@ -17,12 +17,6 @@ namespace Yatzy.Pages
         private Button FAQButton;
         private AdControlView AdStack;
 
-        public LandscapeUserGuide()
-        {
-            // This builds every control, so the fields above stay null until it has run.
-            InitializeComponent();
-        }
-
         #region Layout
         // Builds the page: styles, back button, illustrations, guide text,
         // website buttons and the ad row
@@ -237,42 +231,6 @@ namespace Yatzy.Pages
             // The extension is called directly rather than from XAML, so no service provider is
             // passed to it.
             return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
-        }
-        #endregion
-
-        #region Back button click
-        // Fired when the player clicks the BackButton.
-        // Close this page (i.e., pop it from the StackNavigator stack)
-        //
-        void BackButtonClicked(object sender, EventArgs args)
-        {
-            // The pop is not awaited, so the handler returns before the page has finished closing.
-            Navigation.PopAsync();
-        }
-        #endregion
-
-        #region Url button clicks
-        // Fired when the user clicks one of the Url buttons
-        // Launch the website URL
-        //
-        void WebsiteButtonClicked(object sender, EventArgs args)
-        {
-            // Any failure to parse the address or open the browser is swallowed, so a failed
-            // launch leaves the page as it is with no message.
-            try
-            {
-                // Create the uri
-                Uri Scratchpad = new Uri(Helpers.Constants.C21Url);
-
-                // Launch the URI
-                Device.OpenUri(Scratchpad);
-
-            }
-            catch (Exception)
-            {
-                // Do nothing
-
-            }
         }
         #endregion
     }

@@ -1,13 +1,10 @@
 using System;
 using Xamarin.Forms;
-using Yatzy.Businesslogic;
-using Yatzy.Businesslogic.GamePlayService;
 using Yatzy.ViewModels;
 using Microsoft.AppCenter.Analytics;
 
 namespace Yatzy.Pages
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("Pages\\PortraitGamePage.xaml")]
     public partial class PortraitGamePage : ContentPage
     {
         private string[] PlayerName;

@@ -7,6 +7,26 @@ namespace Yatzy.Pages
 {
     public partial class PortraitSettingsPage : ContentPage
     {
+        private StackLayout SettingsStackLayout;
+        private Yatzy.Interfaces.CustomEntry PlayerOneName;
+        private Label PlayerOneNameLabel;
+        private Yatzy.Interfaces.CustomEntry PlayerTwoName;
+        private Label PlayerTwoNameLabel;
+        private Label NumberOfPlayersLabel;
+        private ListView NumPlayersListView;
+        private Label NumberOfGamesLabel;
+        private ListView NumGamesListView;
+        private Syncfusion.XForms.ComboBox.SfComboBox comboBox;
+        private List<string> Combo;
+        private Label BoardDesignLabel;
+        private ListView BoardListView;
+        private Label DiceColorLabel;
+        private Image SelectedImageDie;
+        private ListView DiceColorListView;
+        private StackLayout AdStackLayout;
+        private Image HTAd;
+        private Yatzy.Controls.AdControlView MicrosoftAd;
+
         /// <summary>
         /// Builds the page in code; binding context is set after resources, before children bind to
         /// it.

@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+
+namespace Yatzy.Pages
+{
+	/// <summary>
+	/// The UWP high score page: the local and the website high scores as two tabs.
+	/// </summary>
+	public class HighScoresTabbedLandscapePage : TabbedPage
+	{
+		public HighScoresTabbedLandscapePage()
+		{
+			Children.Add(new LandscapeHighScorePage());
+			Children.Add(new LandscapeWebsiteHighScorePage());
+		}
+	}
+}
