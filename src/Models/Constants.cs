@@ -20,5 +20,11 @@ namespace Yatzy.Models
         /// Kept as a static string so it is available before any instance is created.
         /// </summary>
         public static string SyncfusionLicense { get; set; } = "<syncfusion-license-key>";
+
+        /// <summary>
+        /// The game's website, where RestService fetches the global high scores. Settable so a
+        /// start can point it elsewhere before the lists are loaded.
+        /// </summary>
+        public static string WebsiteUrl { get; set; } = "http://game-site.example";
     }
 }

@@ -26,14 +26,12 @@ namespace Yatzy.Models
 
         }
 
-        /// <summary>
-        /// Only the id and text are assigned here, so TextOpacity and PremiumFeature keep their
-        /// default values.
-        /// </summary>
         public NumberOfGames(int ID, string numgames, double textOpacity, bool premiumfeatur)
         {
             _id = ID;
             NumberGamesString = numgames;
+            TextOpacity = textOpacity;
+            PremiumFeature = premiumfeatur;
         }
     }
 }

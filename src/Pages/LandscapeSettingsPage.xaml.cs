@@ -33,6 +33,11 @@ namespace Yatzy.Pages
 		{
 			this.InitializeComponent();
 			App.AdPage = "LandscapeSettingsPage";
+			// The rows of the four lists come from the builders in part 3 of this page.
+			this.NumPlayersListView.ItemTemplate = CreateNumberOfPlayersItemTemplate();
+			this.NumGamesListView.ItemTemplate = CreateNumberOfGamesItemTemplate();
+			this.BoardListView.ItemTemplate = CreateBoardItemTemplate();
+			this.DiceColorListView.ItemTemplate = CreateDiceColorItemTemplate();
 
 			this.Gvm = this.BindingContext as GamePlayViewModel;
 			this.PageSetup();
@@ -150,8 +155,9 @@ namespace Yatzy.Pages
 				this.SettingsBackButton.IsVisible = false;
 
 				// The ad tap handler is only attached for free users off UWP; UWP neither shows
-				// the back button as hidden nor wires the ad link.
-				if (!App.Premium)
+				// the back button as hidden nor wires the ad link. PageSetup runs on every
+				// appearance, so a handler already attached is not added again.
+				if (!App.Premium && !this.HTAd.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
 				{
 					var tapGestureRecognizer = new TapGestureRecognizer();
 					tapGestureRecognizer.Tapped += (s, e) =>
