@@ -751,37 +751,37 @@ namespace Yatzy
 						switch(TempButtonTextColor)
 						{
 							case "Black":
-								ButtonColor = Xamarin.Forms.Color.Black;
+								ButtonTextColor = Xamarin.Forms.Color.Black;
 								break;
 							case "Blue":
-								ButtonColor = Xamarin.Forms.Color.Blue;
+								ButtonTextColor = Xamarin.Forms.Color.Blue;
 								break;
 							case "OrangeRed":
-								ButtonColor = Xamarin.Forms.Color.OrangeRed;
+								ButtonTextColor = Xamarin.Forms.Color.OrangeRed;
 								break;
 							case "Red":
-								ButtonColor = Xamarin.Forms.Color.Red;
+								ButtonTextColor = Xamarin.Forms.Color.Red;
 								break;
 							case "White":
-								ButtonColor = Xamarin.Forms.Color.White;
+								ButtonTextColor = Xamarin.Forms.Color.White;
 								break;
 							case "Yellow":
-								ButtonColor = Xamarin.Forms.Color.Yellow;
+								ButtonTextColor = Xamarin.Forms.Color.Yellow;
 								break;
 							case "Teal":
-								ButtonColor = Xamarin.Forms.Color.Teal;
+								ButtonTextColor = Xamarin.Forms.Color.Teal;
 								break;
 							case "DarkRed":
-								ButtonColor = Xamarin.Forms.Color.DarkRed;
+								ButtonTextColor = Xamarin.Forms.Color.DarkRed;
 								break;
 							case "Gold":
-								ButtonColor = Xamarin.Forms.Color.Gold;
+								ButtonTextColor = Xamarin.Forms.Color.Gold;
 								break;
 							case "DarkGreen":
-								ButtonColor = Xamarin.Forms.Color.DarkGreen;
+								ButtonTextColor = Xamarin.Forms.Color.DarkGreen;
 								break;
 							case "Navy":
-								ButtonColor = Xamarin.Forms.Color.Navy;
+								ButtonTextColor = Xamarin.Forms.Color.Navy;
 								break;
 							default:
 								ButtonTextColor = Xamarin.Forms.Color.Red;

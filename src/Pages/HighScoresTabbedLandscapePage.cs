@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using Yatzy.Resources;
 
 namespace Yatzy.Pages
 {
@@ -9,8 +10,8 @@ namespace Yatzy.Pages
 	{
 		public HighScoresTabbedLandscapePage()
 		{
-			Children.Add(new LandscapeHighScorePage());
-			Children.Add(new LandscapeWebsiteHighScorePage());
+			Children.Add(new LandscapeHighScorePage { Title = AppResources.YourTopFifty });
+			Children.Add(new LandscapeWebsiteHighScorePage { Title = AppResources.GlobalTopFifty });
 		}
 	}
 }

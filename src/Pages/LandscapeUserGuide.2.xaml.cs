@@ -16,9 +16,10 @@ namespace Yatzy.Pages
         private Button SupportButton;
         private Button FAQButton;
         private AdControlView AdStack;
+        private Image FullScreenButton;
 
         #region Layout
-        // Builds the page: styles, back button, illustrations, guide text,
+        // Builds the page: styles, back button, full-screen icon, illustrations, guide text,
         // website buttons and the ad row
         //
         private void InitializeComponent()
@@ -70,6 +71,20 @@ namespace Yatzy.Pages
             backTap.Tapped += BackButtonClicked;
             UserGuideBackButton.GestureRecognizers.Add(backTap);
             root.Children.Add(UserGuideBackButton);
+
+            // Full-screen icon, as on the other landscape pages
+            FullScreenButton = new Image
+            {
+                Margin = new Thickness(5),
+                HeightRequest = 50,
+                HorizontalOptions = LayoutOptions.End,
+                Source = "fullscreenicon.png",
+                VerticalOptions = LayoutOptions.Start
+            };
+            var fullScreenTap = new TapGestureRecognizer();
+            fullScreenTap.Tapped += FullScreenIconClicked;
+            FullScreenButton.GestureRecognizers.Add(fullScreenTap);
+            root.Children.Add(FullScreenButton);
 
             // Main grid: content row and ad row, image column and text column
             AdRow = new RowDefinition { Height = new GridLength(60) };

@@ -164,6 +164,11 @@ namespace Yatzy.ViewModels
 			{
 				ResetBoard();
 			}
+			// Settings may have changed the games or players since the page was made.
+			if (!App.GameInProgress)
+			{
+				App.TotalTurns = App.NUMBEROFTURNS * App.NumberOfGames * App.NumberOfPlayers;
+			}
 			UpdateBoxes();
 			RefreshGame();
 		}

@@ -45,7 +45,7 @@ namespace Yatzy.Device
 
 			var phone = idiom == "phone";
 			var screen = phone ? new Size(360, 640) : new Size(1024, 768);
-			Xamarin.Forms.Device.PlatformServices = new PlatformServices(loop, platform, uri => Print("OPEN: " + uri));
+			Xamarin.Forms.Device.PlatformServices = new PlatformServices(loop, platform, uri => Print("OPEN: " + uri.OriginalString));
 			Xamarin.Forms.Device.Info = new StandInDeviceInfo(screen);
 			Xamarin.Forms.Device.SetIdiom(phone ? TargetIdiom.Phone : TargetIdiom.Tablet);
 			if (!registered)
@@ -238,8 +238,11 @@ namespace Yatzy.Device
 			}
 			alerts.Dequeue();
 			Print("> " + line);
+			// An alert raised by the answer itself is printed when it arrives; one already waiting
+			// is printed now.
+			var waiting = alerts.Count > 0;
 			alert.SetResult(result);
-			if (alerts.Count > 0)
+			if (waiting)
 			{
 				PrintAlert(alerts.Peek());
 			}
@@ -323,6 +326,12 @@ namespace Yatzy.Device
 
 		void Tap(string target)
 		{
+			// A tab of a tabbed page is tapped by its title.
+			if (Top.Parent is TabbedPage tabs && tabs.Children.FirstOrDefault(p => p.Title == target) is Page tab)
+			{
+				tabs.CurrentPage = tab;
+				return;
+			}
 			var element = Find<Element>(target) ?? throw new DeviceException("nothing to tap named " + target);
 			for (var e = element; e != null; e = e.Parent)
 			{
@@ -409,7 +418,7 @@ namespace Yatzy.Device
 			var all = Walk(page).OfType<T>().OrderBy(e => Visible(e) ? 0 : 1).ToList();
 			return all.FirstOrDefault(e => e.StyleId == name || e.ClassId == name)
 				?? all.FirstOrDefault(e => Text(e) == name)
-				?? all.FirstOrDefault(e => e is Image image && ImageFile(image.Source) is string file && (file == name || Path.GetFileNameWithoutExtension(file) == name));
+				?? all.FirstOrDefault(e => ImageFile(Source(e)) is string file && (file == name || Path.GetFileNameWithoutExtension(file) == name));
 		}
 
 		static bool Visible(Element element)
@@ -453,6 +462,14 @@ namespace Yatzy.Device
 				default:
 					return null;
 			}
+		}
+
+		/// <summary>
+		/// The picture an image or an image button shows, else null.
+		/// </summary>
+		static ImageSource Source(Element element)
+		{
+			return (element as Image)?.Source ?? (element as Button)?.ImageSource ?? (element as ImageButton)?.Source;
 		}
 
 		static string ImageFile(ImageSource source)
@@ -525,7 +542,11 @@ namespace Yatzy.Device
 				case InputView _:
 					var text = Text(element);
 					var placeholder = (element as Entry)?.Placeholder;
-					if (!string.IsNullOrEmpty(text) || !string.IsNullOrEmpty(placeholder) || name != null)
+					if (string.IsNullOrEmpty(text) && ImageFile(Source(element)) is string picture)
+					{
+						lines.Add(prefix + ": " + picture);
+					}
+					else if (!string.IsNullOrEmpty(text) || !string.IsNullOrEmpty(placeholder) || name != null)
 					{
 						lines.Add(prefix + ": " + (string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(placeholder) ? "[" + placeholder + "]" : text));
 					}

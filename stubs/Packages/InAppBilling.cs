@@ -89,6 +89,14 @@ namespace Plugin.InAppBilling
 		{
 			purchases.Add(new InAppBillingPurchase { Id = Guid.NewGuid().ToString(), ProductId = productId, State = PurchaseState.Purchased });
 		}
+
+		/// <summary>
+		/// For tests only: forgets every recorded purchase, so the store answers unpaid again.
+		/// </summary>
+		public void ClearPurchases()
+		{
+			purchases.Clear();
+		}
 	}
 
 	public static class CrossInAppBilling

@@ -19,6 +19,8 @@ namespace Yatzy.Tests
 		/// </summary>
 		protected StandInDevice Start(string idiom = "phone", string platform = "Android", string website = null)
 		{
+			// A roll left open by an earlier test would not survive a new process either.
+			App.RollInProgress = false;
 			var device = new StandInDevice(idiom, platform, DbFile, website);
 			if (device.Alert?.Title == "Welcome To Yatzy!")
 			{
