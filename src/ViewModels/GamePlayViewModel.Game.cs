@@ -115,7 +115,7 @@ namespace Yatzy.ViewModels
 		public string RollsLeftText => "Rolls Left: " + (3 - RollNumber);
 		public string WhosTurnText => PlayerName(Turn) + "'s Turn";
 		public bool ChooserVisible => ChoosingFirstPlayer;
-		public bool YatzyMessageVisible => RollNumber > 0 && DiceFaces.All(f => f == DiceFaces[0]);
+		public bool YatzyMessageVisible => RollNumber > 0 && IsYatzy();
 		public string Player1GrandTotal => "Grand Total: " + GrandTotal(1);
 		public string Player2GrandTotal => "Grand Total: " + GrandTotal(2);
 		public string GrandTotalText => "Grand Total: " + GrandTotal(Turn);
