@@ -431,7 +431,7 @@ namespace Yatzy.ViewModels
 				case "LargeStraight":
 					return Run(1, 5) || Run(2, 5) ? 40 : 0;
 				case "Yatzy":
-					return counts.Max() == 5 ? 50 : 0;
+					return IsYatzy() ? 50 : 0;
 				default:
 					return sum;
 			}
