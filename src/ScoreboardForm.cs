@@ -77,11 +77,11 @@ namespace Yatzy
             if (b.FlatAppearance.MouseOverBackColor == Color.ForestGreen || b.Text == "")
                 return;
 
-            // The score must be stored before Next(), which switches to the player the rest of
-            // this method shows.
+            // The score must be stored, and the scorer's bonus checked, before Next(), which
+            // switches to the player the rest of this method shows.
             yp.Score(yp.CurrentPlayer, b.TabIndex - 1, Int32.Parse(b.Text));
-            yp.Next();
             yp.CheckBonus(yp.CurrentPlayer);
+            yp.Next();
             foreach (Control c in this.Controls.Cast<Control>().OrderBy(c => c.TabIndex))
             {
                 // getScore writes text only for recorded slots, so the previous player's values

@@ -10,10 +10,10 @@ namespace Yatzy.Models
     class AppSettings
     {
         /// <summary>
-        /// This instance field opens a connection every time an AppSettings is built, including the
-        /// instance SaveSettings creates. That connection is never disposed here.
+        /// Opened only on first use, not every time an AppSettings is built, such as the instance
+        /// SaveSettings creates.
         /// </summary>
-        SQLiteConnection conn = new SQLiteConnection(App.DbPath, true);
+        System.Lazy<SQLiteConnection> conn = new System.Lazy<SQLiteConnection>(() => new SQLiteConnection(App.DbPath, true));
 
         /// <summary>
         /// Fixed key 0 is what lets InsertOrReplace replace the existing row.

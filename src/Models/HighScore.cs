@@ -9,9 +9,9 @@ namespace Yatzy.Models
     public class HighScore
     {
         /// <summary>
-        /// Opened for every instance, including rows that SQLite-net materialises from queries.
+        /// Opened only on first use, not for every row that SQLite-net materialises from queries.
         /// </summary>
-        readonly SQLiteConnection conn = new SQLiteConnection(App.DbPath);
+        readonly Lazy<SQLiteConnection> conn = new Lazy<SQLiteConnection>(() => new SQLiteConnection(App.DbPath));
 
         [AutoIncrement]
         [PrimaryKey]

@@ -199,7 +199,7 @@ namespace Yatzy.Pages
                         App.TempTitleColor = "Blue";
                         App.TempMessageColor = "Blue";
                         App.TempButtonColor = "Blue";
-                        App.TempButtonTextColor = "Blue";
+                        App.TempButtonTextColor = "White";
                         App.TempTopScoresColor = "Blue";
                         break;
                     case "Sunrise":

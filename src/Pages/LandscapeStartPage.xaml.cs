@@ -80,7 +80,7 @@ namespace Yatzy.Pages
             }
 
             // The background choice uses the width known at setup time. A width of -1 before
-            // layout picks the smaller image, and a later resize does not switch it.
+            // layout picks the smaller image; the size handler chooses again once the width is known.
             if (App.PageWidth > 900)
             {
             this.BackgroundImageSource = "landscapestartbackground2.jpg";
@@ -125,6 +125,7 @@ namespace Yatzy.Pages
             }
             App.PageWidth = this.Width;
             App.PageHeight = this.Height;
+            this.BackgroundImageSource = App.PageWidth > 900 ? "landscapestartbackground2.jpg" : "landscapestartbackground.png";
         }
 
         async void PlayGameItemClicked(object sender, EventArgs e) 

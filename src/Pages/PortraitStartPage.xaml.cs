@@ -182,7 +182,7 @@ namespace Yatzy.Pages
                 }
                 else
                 {
-                    await Navigation.PushAsync(new LandscapeWebBrowser(url));
+                    await Navigation.PushAsync(new PortraitWebBrowser(url));
                 }
             }
         }

@@ -64,7 +64,7 @@ namespace Yatzy.Tests
 			Assert.False(popup.IsVisible);
 
 			d.Run("tap " + AppResources.RateUs, "tap " + AppResources.ContactUs);
-			Assert.IsType<LandscapeWebBrowser>(d.Top);
+			Assert.IsType<PortraitWebBrowser>(d.Top);
 			Assert.Equal("HTTPS://game-site.example/contact-us", Address(d));
 			d.Run("back", "tap " + AppResources.VisitWebsite);
 			Assert.IsType<PortraitWebBrowser>(d.Top);

@@ -132,6 +132,8 @@ namespace Yatzy.Tests
 			Assert.Equal("P51 51", one.First());
 			Assert.Equal("P2 2", one.Last());
 			Assert.Equal(new[] { "Two 5" }, Local(d, "TwoGameHighScoresListView"));
+			// Saving and listing leave no connection to the database open.
+			Assert.DoesNotContain(new DirectoryInfo("/proc/self/fd").GetFiles(), fd => fd.LinkTarget == DbFile);
 		}
 
 		[Theory]

@@ -139,6 +139,8 @@ namespace Yatzy.Tests
 				d.Run("Okay", "pick BoardListView Metal");
 				Assert.Equal("WhiteBlack", App.DiceColor);
 				Assert.Equal(Color.Magenta, App.ButtonColor);
+				d.Run("pick BoardListView Fireworks");
+				Assert.NotEqual(App.ButtonColor, App.ButtonTextColor);
 
 				d.Run("tap BackgroundColorButton", "tap Navy");
 				Assert.Equal("Please choose another colour", d.Alert?.Title);
