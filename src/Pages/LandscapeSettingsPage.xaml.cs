@@ -33,7 +33,7 @@ namespace Yatzy.Pages
 		{
 			this.InitializeComponent();
 			App.AdPage = "LandscapeSettingsPage";
-			// The rows of the four lists come from the builders in part 3 of this page.
+			// The rows of the four lists come from the builders in LandscapeSettingsPage.Templates.cs.
 			this.NumPlayersListView.ItemTemplate = CreateNumberOfPlayersItemTemplate();
 			this.NumGamesListView.ItemTemplate = CreateNumberOfGamesItemTemplate();
 			this.BoardListView.ItemTemplate = CreateBoardItemTemplate();

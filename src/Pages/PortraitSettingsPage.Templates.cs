@@ -1,48 +1,44 @@
 using Xamarin.Forms;
-
+using Xamarin.Forms.Xaml;
+ 
 namespace Yatzy.Pages
 {
-	/// <summary>
-	/// Row loaders of the portrait settings lists: the dice row comes from PortraitSettingsPage's own
-	/// builder, the others from the builder the landscape settings page uses for that list.
-	/// </summary>
-	internal class NumPlayersTemplateLoader
+	public partial class PortraitSettingsPage : ContentPage
 	{
-		public PortraitSettingsPage root;
-
-		public object LoadDataTemplate()
+		internal static DataTemplate CreateDiceColorItemTemplate()
 		{
-			return LandscapeSettingsPage.CreateNumberOfPlayersItemTemplate().CreateContent();
-		}
-	}
+			// Runs once per cell, giving each row its own controls.
+			return new DataTemplate(() =>
+			{
+				StackLayout MyStackLayOut = new StackLayout()
+				{
+					Padding = new Thickness(0),
+					HorizontalOptions = LayoutOptions.Start,
+					Orientation = StackOrientation.Horizontal
+				};
 
-	internal class NumGamesTemplateLoader
-	{
-		public PortraitSettingsPage root;
+				Image img = new Image();
+				img.Margin = new Thickness(0, 0, 5, 0);
+				img.HeightRequest = 40;
+				img.SetBinding(Image.SourceProperty, new Binding("DiceImage"));
+				MyStackLayOut.Children.Add(img);
 
-		public object LoadDataTemplate()
-		{
-			return LandscapeSettingsPage.CreateNumberOfGamesItemTemplate().CreateContent();
-		}
-	}
+				Label lbl = new Label();
+				lbl.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
+                lbl.SetBinding(Label.OpacityProperty, new Binding("TextOpacity"));
+                // Dynamic lookup, so rows restyle when the shared style is replaced; the FontSize
+                // set above still wins over style setters.
+                lbl.SetDynamicResource(VisualElement.StyleProperty, "DiceColorListViewLabelStyle");
+				lbl.SetBinding(Label.TextProperty, new Binding("DisplayName"));
+				lbl.VerticalTextAlignment = TextAlignment.Center;
 
-	internal class BoardTemplateLoader
-	{
-		public PortraitSettingsPage root;
 
-		public object LoadDataTemplate()
-		{
-			return LandscapeSettingsPage.CreateBoardItemTemplate().CreateContent();
-		}
-	}
 
-	internal class DiceColorTemplateLoader
-	{
-		public PortraitSettingsPage root;
+				MyStackLayOut.Children.Add(lbl);
 
-		public object LoadDataTemplate()
-		{
-			return PortraitSettingsPage.CreateDiceColorItemTemplate().CreateContent();
+				
+				return new ViewCell { View = MyStackLayOut };
+			});
 		}
 	}
 }
