@@ -195,8 +195,8 @@ namespace Yatzy
 			{
 				// ConnectionTypes is a list of enum values. An empty list yields the enum's
 				// default value, not null, so the status text always has a type name.
-				var newtorkType = CrossConnectivity.Current.ConnectionTypes.FirstOrDefault();
-				NetworkStatus = "Connected to " + newtorkType;
+				var networkType = CrossConnectivity.Current.ConnectionTypes.FirstOrDefault();
+				NetworkStatus = "Connected to " + networkType;
 				// The colour is kept as a name string, for example "Green", rather than a Color.
 				ConnectionTextColor = "Green";
 				NoNetwork = false;

@@ -59,7 +59,7 @@ namespace Yatzy.Models
 
                 HighScore hs = new HighScore()
                 {
-                    GameDate = (DateTime.Now).ToString("MM/dd/yy  hh:mm tt"),
+                    GameDate = DateTime.Now.ToString("MM/dd/yy  hh:mm tt"),
                     PlayerName = name,
                     Score = score,
                     NumberOfGames = numberofgames
@@ -70,40 +70,37 @@ namespace Yatzy.Models
 
 
                 //grab the high score list and check for over 50 entries
-                var table = conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(1)).OrderByDescending(o => o.Score);
-                ObservableCollection<HighScore> scoreList = new ObservableCollection<HighScore>(table);
+                ObservableCollection<HighScore> oneGameScores = new ObservableCollection<HighScore>(conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(1)).OrderByDescending(o => o.Score));
 
-                var table1 = conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(2)).OrderByDescending(o => o.Score);
-                ObservableCollection<HighScore> scoreList1 = new ObservableCollection<HighScore>(table1);
+                ObservableCollection<HighScore> twoGameScores = new ObservableCollection<HighScore>(conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(2)).OrderByDescending(o => o.Score));
 
-                var table2 = conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(3)).OrderByDescending(o => o.Score);
-                ObservableCollection<HighScore> scoreList2 = new ObservableCollection<HighScore>(table2);
+                ObservableCollection<HighScore> threeGameScores = new ObservableCollection<HighScore>(conn.Table<HighScore>().Where(w => w.NumberOfGames.Equals(3)).OrderByDescending(o => o.Score));
 
                 // Rows are rewritten only when a list has grown past fifty, which avoids rewriting
                 // the table on every save.
-                if (scoreList.Count > 50 || scoreList1.Count > 50 || scoreList2.Count > 50)
+                if (oneGameScores.Count > 50 || twoGameScores.Count > 50 || threeGameScores.Count > 50)
                 {
-                    if (scoreList.Count > 50)
-                        scoreList = AdjustList(scoreList);
+                    if (oneGameScores.Count > 50)
+                        oneGameScores = AdjustList(oneGameScores);
 
-                    if (scoreList1.Count > 50)
-                        scoreList1 = AdjustList(scoreList1);
+                    if (twoGameScores.Count > 50)
+                        twoGameScores = AdjustList(twoGameScores);
 
-                    if (scoreList2.Count > 50)
-                        scoreList2 = AdjustList(scoreList2);
+                    if (threeGameScores.Count > 50)
+                        threeGameScores = AdjustList(threeGameScores);
 
                     //delete the existing high scores
                     conn.DeleteAll<HighScore>();
 
                     // insert all newly saved high scores
-                    if (scoreList.Count > 0)
-                        conn.InsertAll(scoreList);
+                    if (oneGameScores.Count > 0)
+                        conn.InsertAll(oneGameScores);
 
-                    if (scoreList1.Count > 0)
-                        conn.InsertAll(scoreList1);
+                    if (twoGameScores.Count > 0)
+                        conn.InsertAll(twoGameScores);
 
-                    if (scoreList2.Count > 0)
-                        conn.InsertAll(scoreList2);
+                    if (threeGameScores.Count > 0)
+                        conn.InsertAll(threeGameScores);
                 }
             }
         }

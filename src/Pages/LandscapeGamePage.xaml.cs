@@ -13,7 +13,7 @@ namespace Yatzy.Pages
 
         private GamePlayViewModel Gvm;
 
-        bool boolvar = true;
+        bool windowed = true;
 
         public LandscapeGamePage()
         {
@@ -345,9 +345,9 @@ namespace Yatzy.Pages
 
         public void FullScreenIconClicked(object sender, EventArgs e)
         {
-            // boolvar is flipped on every press, even on platforms where no full screen toggle
+            // windowed is flipped on every press, even on platforms where no full screen toggle
             // follows.
-            boolvar = !boolvar;
+            windowed = !windowed;
 
             if (Device.RuntimePlatform == "UWP")
             {

@@ -11,7 +11,7 @@ namespace Yatzy.Pages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LandscapeHighScorePage : ContentPage
     {
-        private bool boolvar = true;
+        private bool windowed = true;
         GamePlayViewModel Gvm;
 
         public LandscapeHighScorePage()
@@ -43,8 +43,8 @@ namespace Yatzy.Pages
 
             // Removing before adding keeps exactly one handler attached, since PageSetup runs both
             // from the constructor and on every OnAppearing.
-            SizeChanged -= LandscapeGamePage_SizeChanged;
-            SizeChanged += LandscapeGamePage_SizeChanged;
+            SizeChanged -= LandscapeHighScorePage_SizeChanged;
+            SizeChanged += LandscapeHighScorePage_SizeChanged;
 
             // set hide back button if Android or iOS
             if (Device.RuntimePlatform == "UWP")
@@ -77,7 +77,7 @@ namespace Yatzy.Pages
             App.Gameover = false;
             // Detaches the resize handler so a hidden page no longer updates settings or
             // overwrites App.PageWidth and App.PageHeight.
-            SizeChanged -= LandscapeGamePage_SizeChanged;            
+            SizeChanged -= LandscapeHighScorePage_SizeChanged;            
         }
 
         public async void BackButtonClicked(object sender, EventArgs e)
@@ -107,7 +107,7 @@ namespace Yatzy.Pages
             });
         }
 
-        void LandscapeGamePage_SizeChanged(object sender, System.EventArgs e)
+        void LandscapeHighScorePage_SizeChanged(object sender, System.EventArgs e)
         {
             if(Gvm != null)
             { 
@@ -124,7 +124,7 @@ namespace Yatzy.Pages
 
         public void FullScreenIconClicked(object sender, System.EventArgs e)
         {
-            boolvar = !boolvar;
+            windowed = !windowed;
 
             if (Device.RuntimePlatform == "UWP")
             {

@@ -15,7 +15,7 @@ namespace Yatzy.Pages
         GamePlayViewModel Gvm;
         YatzyIAP IAP = new YatzyIAP();
 
-        bool boolvar = true;
+        bool windowed = true;
 
         public LandscapePremiumPage()
         {
@@ -151,9 +151,9 @@ namespace Yatzy.Pages
 
         public void FullScreenIconClicked(object sender, EventArgs e)
         {
-            boolvar = !boolvar;
+            windowed = !windowed;
 
-            // Only UWP has a full-screen service; on other platforms the tap just flips boolvar.
+            // Only UWP has a full-screen service; on other platforms the tap just flips windowed.
             if (Device.RuntimePlatform == Device.UWP)
             {
                 NavigationPage.SetHasNavigationBar(this, false);

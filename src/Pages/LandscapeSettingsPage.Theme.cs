@@ -453,7 +453,7 @@ namespace Yatzy.Pages
         }
 
         // ORIENTATION CHANGE...
-        void LandscapeGamePage_SizeChanged(object sender, EventArgs e)
+        void LandscapeSettingsPage_SizeChanged(object sender, EventArgs e)
         {
             // Settings are pushed to the view model before the new page size is stored, so that
             // update still sees the old App.PageWidth and App.PageHeight.
@@ -471,7 +471,7 @@ namespace Yatzy.Pages
         {
             // The flag flips on every tap on any platform, but the full-screen change only happens
             // on UWP.
-            boolvar = !boolvar;
+            windowed = !windowed;
             if (Device.RuntimePlatform == "UWP")
             {
                 // On UWP the navigation bar is hidden before full screen is toggled; the bar is

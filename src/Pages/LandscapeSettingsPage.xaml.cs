@@ -23,7 +23,7 @@ namespace Yatzy.Pages
 		private const string ResourceId = "Yatzy.Resources.AppResources";
 		private GamePlayViewModel Gvm;
 		private string PlayerAvatarNumber;
-		private bool boolvar = true;
+		private bool windowed = true;
 		private string TypeOfColor;
 		private YatzyIAP IAP = new YatzyIAP();
 		private ResourceManager resmgr;
@@ -102,8 +102,8 @@ namespace Yatzy.Pages
 			var title = this.resmgr.GetString("PopupTitle", this.ci);
 			var message = this.resmgr.GetString("PopupMessage", this.ci) + " " + this.resmgr.GetString("Game", this.ci) + " " + this.resmgr.GetString("to", this.ci) + " " + this.resmgr.GetString(englishName, this.ci);
 			var accept = this.resmgr.GetString("Okay", this.ci);
-			var accept2 = this.resmgr.GetString("Cancel", this.ci);
-			var answer = await this.DisplayAlert(title, message, accept, accept2);
+			var cancel = this.resmgr.GetString("Cancel", this.ci);
+			var answer = await this.DisplayAlert(title, message, accept, cancel);
 
 			if (answer)
 			{
@@ -225,8 +225,8 @@ namespace Yatzy.Pages
 
 			// PageSetup runs from both the constructor and OnAppearing, so the handler is removed
 			// before being added to keep it attached once.
-			this.SizeChanged -= this.LandscapeGamePage_SizeChanged;
-			this.SizeChanged += this.LandscapeGamePage_SizeChanged;
+			this.SizeChanged -= this.LandscapeSettingsPage_SizeChanged;
+			this.SizeChanged += this.LandscapeSettingsPage_SizeChanged;
 
 			// Gvm comes from the BindingContext and may be null, in which case no settings update
 			// is pushed to the view model.
@@ -258,7 +258,7 @@ namespace Yatzy.Pages
 		protected override void OnDisappearing()
 		{
 			base.OnDisappearing();
-			this.SizeChanged -= this.LandscapeGamePage_SizeChanged;
+			this.SizeChanged -= this.LandscapeSettingsPage_SizeChanged;
 			// Settings are persisted whenever the page is left, so edits made here survive without
 			// an explicit save.
 			AppSettings.SaveSettings();
@@ -323,7 +323,7 @@ namespace Yatzy.Pages
 
 		public async void OnNumPlayersItemSelectedAsync(object sender, SelectedItemChangedEventArgs e)
 		{
-			var tempint = 0;
+			var players = 0;
 			var answer = false;
 
 			var item = e.SelectedItem as NumberOfPlayers;
@@ -334,23 +334,23 @@ namespace Yatzy.Pages
 				return;
 			}
 
-			// Ids 0, 1 and 2 become 1, 2 and 3 players; any other id leaves tempint at 0, which
+			// Ids 0, 1 and 2 become 1, 2 and 3 players; any other id leaves players at 0, which
 			// never equals App.NumberOfPlayers and so falls through to set zero players.
 			switch (item?._id)
 			{
 				case 0:
-					tempint = 1;
+					players = 1;
 					break;
 				case 1:
-					tempint = 2;
+					players = 2;
 					break;
 				case 2:
-					tempint = 3;
+					players = 3;
 					break;
 			}
 
 			// Choosing the current count only confirms it and changes nothing.
-			if (tempint == App.NumberOfPlayers)
+			if (players == App.NumberOfPlayers)
 			{
 				var title = YatzyResource.AppResources.GameSet + item?.NumberPlayersString;
 				var accept = YatzyResource.AppResources.Okay;
@@ -363,8 +363,8 @@ namespace Yatzy.Pages
 				var title = YatzyResource.AppResources.Progress;
 				var message = YatzyResource.AppResources.NumPlayers1 + " " + item?.NumberPlayersString + ", " + YatzyResource.AppResources.NumPlayers2;
 				var accept = YatzyResource.AppResources.Yes;
-				var accept2 = YatzyResource.AppResources.No;
-				answer = await this.DisplayAlert(title, message, accept, accept2);
+				var cancel = YatzyResource.AppResources.No;
+				answer = await this.DisplayAlert(title, message, accept, cancel);
 
 				// Declining clears the selection so the same row can be picked again later.
 				if (!answer)
@@ -374,7 +374,7 @@ namespace Yatzy.Pages
 				}
 			}
 
-			App.NumberOfPlayers = tempint;
+			App.NumberOfPlayers = players;
 
 			this.NumberOfPlayersLabel.Text = this.resmgr.GetString("NumberOfPlayers", this.ci) + App.NumberOfPlayers;
 
@@ -424,7 +424,7 @@ namespace Yatzy.Pages
 
 			// Free users can only ever play one game; any other row shows the upgrade message
 			// instead.
-			var tempint = 1;
+			var games = 1;
 			if (!App.Premium)
 			{
 				if (item?._id != 0)
@@ -440,19 +440,19 @@ namespace Yatzy.Pages
 				switch (item?._id)
 				{
 					case 0:
-						tempint = 1;
+						games = 1;
 						break;
 					case 1:
-						tempint = 2;
+						games = 2;
 						break;
 					case 2:
-						tempint = 3;
+						games = 3;
 						break;
 				}
 			}
 
 			// A restart is only offered when the count actually changes during a game or roll.
-			if (tempint != App.NumberOfGames)
+			if (games != App.NumberOfGames)
 			{
 				if (App.GameInProgress || App.RollInProgress)
 				{
@@ -470,7 +470,7 @@ namespace Yatzy.Pages
 				}
 			}
 
-			App.NumberOfGames = tempint;
+			App.NumberOfGames = games;
 
 			if (answer)
 			{

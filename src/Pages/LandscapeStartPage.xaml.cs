@@ -56,7 +56,7 @@ namespace Yatzy.Pages
 
             // The size handler is detached while the page is off screen. PageSetup attaches it
             // again on the next appearance.
-            this.SizeChanged -= LandscapeGamePage_SizeChanged;
+            this.SizeChanged -= LandscapeStartPage_SizeChanged;
         }
 
         private void PageSetup()
@@ -69,8 +69,8 @@ namespace Yatzy.Pages
 
             // Removing before adding keeps exactly one handler attached, since PageSetup runs from
             // both the constructor and every OnAppearing.
-            this.SizeChanged -= LandscapeGamePage_SizeChanged;
-            this.SizeChanged += LandscapeGamePage_SizeChanged;
+            this.SizeChanged -= LandscapeStartPage_SizeChanged;
+            this.SizeChanged += LandscapeStartPage_SizeChanged;
 
             // Settings are refreshed on every appearance, so values changed on the settings page
             // show up on return.
@@ -117,7 +117,7 @@ namespace Yatzy.Pages
             RateUsPopup.IsVisible = false;
         }
 
-        private void LandscapeGamePage_SizeChanged(object sender, EventArgs e)
+        private void LandscapeStartPage_SizeChanged(object sender, EventArgs e)
         {
             if (Gvm != null && Gvm.UpdateSettingsCommand.CanExecute(null))
             {
@@ -293,12 +293,12 @@ namespace Yatzy.Pages
         {
             // The cast assumes the sender is an Image, as it is for both tap recognizers in the
             // XAML.
-            var ib = (Xamarin.Forms.Image)sender;
+            var image = (Xamarin.Forms.Image)sender;
 
             var URL = "";
 
             // Any ClassId other than "Facebook" leads to the Twitter page.
-            if (ib.ClassId == "Facebook")
+            if (image.ClassId == "Facebook")
             {
                 URL = "https://www.facebook.com/ExampleGamePage/";
             }

@@ -11,7 +11,7 @@ namespace Yatzy.Pages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LandscapeUserGuide : ContentPage
     {
-        bool boolvar = true;
+        bool windowed = true;
         private GamePlayViewModel Gvm;
 	    public LandscapeUserGuide ()
 		{
@@ -31,7 +31,7 @@ namespace Yatzy.Pages
             base.OnDisappearing();
             // Unsubscribed here and re-added in PageSetup, so size changes are tracked only while
             // the page is showing.
-            this.SizeChanged -= LandscapeGamePage_SizeChanged;
+            this.SizeChanged -= LandscapeUserGuide_SizeChanged;
         }
 
         void PageSetup()
@@ -42,8 +42,8 @@ namespace Yatzy.Pages
             this.BackgroundImageSource = App.BoardImageLandscape;
             // Removing the handler before adding it keeps exactly one subscription, since
             // PageSetup runs from both the constructor and each OnAppearing.
-            this.SizeChanged -= LandscapeGamePage_SizeChanged;
-            this.SizeChanged += LandscapeGamePage_SizeChanged;
+            this.SizeChanged -= LandscapeUserGuide_SizeChanged;
+            this.SizeChanged += LandscapeUserGuide_SizeChanged;
             if (App.Premium == true)
             {
                 // A height of 0 collapses the ad row for premium players; others get a 50-unit
@@ -70,7 +70,7 @@ namespace Yatzy.Pages
             }
         }
 
-        void LandscapeGamePage_SizeChanged(object sender, EventArgs e)
+        void LandscapeUserGuide_SizeChanged(object sender, EventArgs e)
         {
             if (Gvm != null && Gvm.UpdateSettingsCommand.CanExecute(null))
             {
@@ -120,7 +120,7 @@ namespace Yatzy.Pages
 
         public void FullScreenIconClicked(object sender, EventArgs e)
         {
-            boolvar = !boolvar;
+            windowed = !windowed;
             if (Device.RuntimePlatform == "UWP")
             {
                 // The navigation bar is hidden on every tap, even when the toggle leaves full

@@ -42,8 +42,8 @@ namespace Yatzy.Pages
 
             // Detaching before attaching keeps the handler single, since PageSetup runs from both
             // the constructor and every OnAppearing.
-            SizeChanged -= LandscapeGamePage_SizeChanged;//Removing just in case, so it doesn't get duplicated
-            SizeChanged += LandscapeGamePage_SizeChanged;
+            SizeChanged -= LandscapeWebsiteHighScorePage_SizeChanged;//Removing just in case, so it doesn't get duplicated
+            SizeChanged += LandscapeWebsiteHighScorePage_SizeChanged;
 
 
             if (Device.RuntimePlatform == "UWP")
@@ -79,7 +79,7 @@ namespace Yatzy.Pages
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            SizeChanged -= LandscapeGamePage_SizeChanged;
+            SizeChanged -= LandscapeWebsiteHighScorePage_SizeChanged;
         }
 
 
@@ -112,7 +112,7 @@ namespace Yatzy.Pages
             });
         }
 
-        private void LandscapeGamePage_SizeChanged(object sender, EventArgs e)
+        private void LandscapeWebsiteHighScorePage_SizeChanged(object sender, EventArgs e)
         {
             if (Gvm != null && Gvm.UpdateSettingsCommand.CanExecute(null))
             {
@@ -125,10 +125,10 @@ namespace Yatzy.Pages
         }
 
 
-        bool boolvar = true;
+        bool windowed = true;
         public void FullScreenIconClicked(object sender, EventArgs e)
         {
-            boolvar = !boolvar;
+            windowed = !windowed;
 
             if (Device.RuntimePlatform == "UWP")
             {

@@ -35,10 +35,10 @@ namespace Yatzy.Pages {
             }
 
             // Subscribe to the SizeChanged event of the MainPage for device rotation purposes
-            this.SizeChanged -= (this.PortraitGamePage_SizeChanged);
+            this.SizeChanged -= (this.PortraitHighScorePage_SizeChanged);
             // Removing the handler before adding it keeps a single subscription, since PageSetup
             // runs both from the constructor and from every OnAppearing.
-            this.SizeChanged += (this.PortraitGamePage_SizeChanged);
+            this.SizeChanged += (this.PortraitHighScorePage_SizeChanged);
             // Gameover stays true only while this page is shown; OnDisappearing sets it back to
             // false.
             App.Gameover = true;
@@ -56,7 +56,7 @@ namespace Yatzy.Pages {
         protected override void OnDisappearing() {
             base.OnDisappearing();
             App.Gameover = false;
-            this.SizeChanged -= (this.PortraitGamePage_SizeChanged);
+            this.SizeChanged -= (this.PortraitHighScorePage_SizeChanged);
         }
         
         private void OnItemTapped(object sender, ItemTappedEventArgs e)
@@ -70,7 +70,7 @@ namespace Yatzy.Pages {
             });
         }
         
-        private void PortraitGamePage_SizeChanged(object sender, System.EventArgs e) {
+        private void PortraitHighScorePage_SizeChanged(object sender, System.EventArgs e) {
 
             if ((this.Gvm != null) && (this.Gvm.UpdateSettingsCommand.CanExecute(null))) {
                 this.Gvm.UpdateSettingsCommand.Execute(null);

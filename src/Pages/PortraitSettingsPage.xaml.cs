@@ -162,8 +162,8 @@ namespace Yatzy.Pages
 
             // Removing before adding keeps exactly one subscription however many times PageSetup
             // runs.
-            SizeChanged -= PortraitGamePage_SizeChanged;
-            SizeChanged += PortraitGamePage_SizeChanged;
+            SizeChanged -= PortraitSettingsPage_SizeChanged;
+            SizeChanged += PortraitSettingsPage_SizeChanged;
 
             if (Gvm != null)
             {
@@ -182,7 +182,7 @@ namespace Yatzy.Pages
         {
             base.OnDisappearing();
 
-            SizeChanged -= PortraitGamePage_SizeChanged;
+            SizeChanged -= PortraitSettingsPage_SizeChanged;
 
             AppSettings.SaveSettings();
         }
@@ -316,7 +316,7 @@ namespace Yatzy.Pages
         /// </summary>
         public async void OnNumPlayersItemSelectedAsync(object sender, SelectedItemChangedEventArgs e)
         {
-            int Tempint = 0;
+            int players = 0;
             bool change = false;
 
             if (e.SelectedItem == null)
@@ -326,24 +326,24 @@ namespace Yatzy.Pages
 
             var NumPlayersListViewSelectedItem = e.SelectedItem as NumberOfPlayers;
 
-            // These strings must match NumberPlayersString exactly; any other text leaves Tempint
+            // These strings must match NumberPlayersString exactly; any other text leaves players
             // at 0.
             switch (NumPlayersListViewSelectedItem.NumberPlayersString)
             {
                 case "One Player":
-                    Tempint = 1;
+                    players = 1;
                     break;
                 case "Two Players":
-                    Tempint = 2;
+                    players = 2;
                     break;
                 case "Play Against The Computer":
-                    Tempint = 3;
+                    players = 3;
                     break;
             }
 
             // Picking the current count only shows a notice; clearing the selection is skipped
             // here, so picking the same row again may not raise the event.
-            if (Tempint == App.NumberOfPlayers)
+            if (players == App.NumberOfPlayers)
             {
                 var gameIsSet = Yatzy.Resources.AppResources.GameSet + NumPlayersListViewSelectedItem?.NumberPlayersString;
                 var okay = Yatzy.Resources.AppResources.Okay;
@@ -372,7 +372,7 @@ namespace Yatzy.Pages
                 }
             }
 
-            App.NumberOfPlayers = Tempint;
+            App.NumberOfPlayers = players;
             NumberOfPlayersLabel.Text = string.Format("Number Of Players: {0}", App.NumberOfPlayers);
 
             // Only one player... disable player two name
@@ -424,20 +424,20 @@ namespace Yatzy.Pages
             var NumGamesListViewSelectedItem = e.SelectedItem as NumberOfGames;
 
             // Starts at 1, so an unmatched premium choice sets one game.
-            int tempint = 1;
+            int games = 1;
 
             if (App.Premium)
             {
                 switch (NumGamesListViewSelectedItem?.NumberGamesString)
                 {
                     case "One":
-                        tempint = 1;
+                        games = 1;
                         break;
                     case "Two":
-                        tempint = 2;
+                        games = 2;
                         break;
                     case "Three":
-                        tempint = 3;
+                        games = 3;
                         break;
                 }
             }
@@ -453,7 +453,7 @@ namespace Yatzy.Pages
 
             // Confirmation is needed only when the count actually changes while a game or roll is
             // running.
-            if (tempint != App.NumberOfGames)
+            if (games != App.NumberOfGames)
             {
                 if (App.GameInProgress || App.RollInProgress)
                 {
@@ -467,7 +467,7 @@ namespace Yatzy.Pages
                 }
             }            
 
-            App.NumberOfGames = tempint;
+            App.NumberOfGames = games;
 
             if (change)
             {
@@ -801,7 +801,7 @@ namespace Yatzy.Pages
         /// <summary>
         /// Records the new page size in App after refreshing the view-model settings.
         /// </summary>
-        private void PortraitGamePage_SizeChanged(object sender, EventArgs e)
+        private void PortraitSettingsPage_SizeChanged(object sender, EventArgs e)
         {
             if (Gvm != null)
             {

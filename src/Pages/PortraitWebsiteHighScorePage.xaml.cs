@@ -35,9 +35,9 @@ namespace Yatzy.Pages
       }
 
       // Remove any previous SizeChanged events before adding another one
-      SizeChanged -= PortraitGamePage_SizeChanged;
+      SizeChanged -= PortraitWebsiteHighScorePage_SizeChanged;
       // This event will be called if the Orientation changes.
-      SizeChanged += PortraitGamePage_SizeChanged;
+      SizeChanged += PortraitWebsiteHighScorePage_SizeChanged;
 
       // Load High Scores
       if (Gvm != null)
@@ -62,7 +62,7 @@ namespace Yatzy.Pages
     {
       base.OnDisappearing();
       // PageSetup re-attaches this when the page appears again.
-      SizeChanged -= PortraitGamePage_SizeChanged;
+      SizeChanged -= PortraitWebsiteHighScorePage_SizeChanged;
     }
 
 
@@ -76,7 +76,7 @@ namespace Yatzy.Pages
     }
 
 
-    void PortraitGamePage_SizeChanged(object sender, System.EventArgs e)
+    void PortraitWebsiteHighScorePage_SizeChanged(object sender, System.EventArgs e)
     {
       if (Gvm != null)
       {
