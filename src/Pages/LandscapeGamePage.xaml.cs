@@ -95,7 +95,7 @@ namespace Yatzy.Pages
 
             // Each player fills 13 score boxes per game, so with 3 games and 2 players this is 13
             // * 3 * 2 = 78 turns in all.
-            App.TotalTurns = 13 * App.NumberOfGames * App.NumberOfPlayers;
+            App.TotalTurns = App.NUMBEROFTURNS * App.NumberOfGames * App.NumberOfPlayers;
 
             BoardSetup();
 

@@ -248,9 +248,6 @@ namespace Yatzy.Pages
 			this.Player1Avatar.Source = App.Player1Avatar;
 			this.Player2Avatar.Source = App.Player2Avatar;
 
-			var color = App.ScoreSheetColor;
-			var color2 = App.ScoreSheetGridColor;
-
 			this.BackgroundColorButton.BackgroundColor = App.ScoreSheetColor;
 			this.GridColorButton.BackgroundColor = App.ScoreSheetGridColor;
 		}
@@ -399,7 +396,7 @@ namespace Yatzy.Pages
 
 			// Each player fills 13 boxes per game, so 2 games for 3 players gives 2 * 3 * 13 = 78
 			// turns.
-			App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * 13;
+			App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * App.NUMBEROFTURNS;
 
 			((ListView)sender).SelectedItem = null;
 
@@ -485,7 +482,7 @@ namespace Yatzy.Pages
 
 			// The label and turn total are refreshed after the alert or restart completes.
 			this.NumberOfGamesLabel.Text = this.resmgr.GetString("NumberOfGames", this.ci) + App.NumberOfGames;
-			App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * 13;
+			App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * App.NUMBEROFTURNS;
 
 			((ListView)sender).SelectedItem = null;
 		}

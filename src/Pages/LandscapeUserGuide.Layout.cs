@@ -233,8 +233,7 @@ namespace Yatzy.Pages
             // the page's BindingContext.
             button.SetBinding(VisualElement.BackgroundColorProperty, "ButtonColor");
             button.SetBinding(Button.TextColorProperty, "ButtonTextColor");
-            // Both website buttons share this handler, so each opens the same address whichever
-            // one is clicked.
+            // Both website buttons share this handler, which tells them apart by sender.
             button.Clicked += WebsiteButtonClicked;
             return button;
         }
@@ -245,7 +244,7 @@ namespace Yatzy.Pages
         {
             // The extension is called directly rather than from XAML, so no service provider is
             // passed to it.
-            return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+            return (string)new TranslateExtension { Text = key }.ProvideValue(null);
         }
         #endregion
     }

@@ -102,7 +102,7 @@ namespace Yatzy.Pages
             // One row per scoring category per game per player. For example, 13 rows * 2 games * 2
             // players gives 52 turns. This is computed from the settings at construction time
             // only.
-            App.TotalTurns = 13 * App.NumberOfGames * App.NumberOfPlayers;   // number of rows * number of games * number of players
+            App.TotalTurns = App.NUMBEROFTURNS * App.NumberOfGames * App.NumberOfPlayers;   // number of rows * number of games * number of players
 
             BoardSetup();   // set screen (size) displays
         }
@@ -317,7 +317,7 @@ namespace Yatzy.Pages
         async public void NewGameIconClicked(object sender, EventArgs e)
         {
             // Track icon click
-            Analytics.TrackEvent($"Portrait New Game Icon Clicked");
+            Analytics.TrackEvent("Portrait New Game Icon Clicked");
 
             var result = await DisplayAlert("Game In Progress!",
                "All scores will be deleted if you start a new game. Would you like to start a new game?",

@@ -397,7 +397,7 @@ namespace Yatzy.Pages
 
             // Each player takes 13 turns per game, e.g. 3 games with 2 players give 3 * 2 * 13 =
             // 78 turns. A computer game stores 3 players, so one game gives 39.
-            App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * 13;
+            App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * App.NUMBEROFTURNS;
 
             ((ListView)sender).SelectedItem = null;
 
@@ -481,7 +481,7 @@ namespace Yatzy.Pages
             NumberOfGamesLabel.Text = string.Format("Number Of Games: {0}", App.NumberOfGames);
 
             // Same formula as the player handler: games * players * 13.
-            App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * 13;
+            App.TotalTurns = App.NumberOfGames * App.NumberOfPlayers * App.NUMBEROFTURNS;
 
             ((ListView)sender).SelectedItem = null;
         }

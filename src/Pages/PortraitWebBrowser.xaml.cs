@@ -14,7 +14,7 @@ namespace Yatzy.Pages
             InitializeComponent();
 
             // Assign the URL for the web page to view
-            Browser.Source = (WebViewSource)url;
+            Browser.Source = url;
         }
 
 
