@@ -33,29 +33,29 @@ namespace Yatzy.Pages
         /// </summary>
         private void InitializeComponent()
         {
-            this.@SettingsStackLayout = new StackLayout();
-            this.@PlayerOneName = new Yatzy.Interfaces.CustomEntry();
-            this.@PlayerOneNameLabel = new Label();
-            this.@PlayerTwoName = new Yatzy.Interfaces.CustomEntry();
-            this.@PlayerTwoNameLabel = new Label();
-            this.@NumberOfPlayersLabel = new Label();
-            this.@NumPlayersListView = new ListView(ListViewCachingStrategy.RecycleElement);
-            this.@NumberOfGamesLabel = new Label();
-            this.@NumGamesListView = new ListView(ListViewCachingStrategy.RecycleElement);
-            this.@comboBox = new Syncfusion.XForms.ComboBox.SfComboBox();
-            this.@Combo = new List<string>();
-            this.@BoardDesignLabel = new Label();
-            this.@BoardListView = new ListView(ListViewCachingStrategy.RecycleElement);
-            this.@DiceColorLabel = new Label();
-            this.@SelectedImageDie = new Image();
-            this.@DiceColorListView = new ListView(ListViewCachingStrategy.RecycleElement);
-            this.@AdStackLayout = new StackLayout();
-            this.@HTAd = new Image();
-            this.@MicrosoftAd = new Yatzy.Controls.AdControlView();
+            this.SettingsStackLayout = new StackLayout();
+            this.PlayerOneName = new Yatzy.Interfaces.CustomEntry();
+            this.PlayerOneNameLabel = new Label();
+            this.PlayerTwoName = new Yatzy.Interfaces.CustomEntry();
+            this.PlayerTwoNameLabel = new Label();
+            this.NumberOfPlayersLabel = new Label();
+            this.NumPlayersListView = new ListView(ListViewCachingStrategy.RecycleElement);
+            this.NumberOfGamesLabel = new Label();
+            this.NumGamesListView = new ListView(ListViewCachingStrategy.RecycleElement);
+            this.comboBox = new Syncfusion.XForms.ComboBox.SfComboBox();
+            this.Combo = new List<string>();
+            this.BoardDesignLabel = new Label();
+            this.BoardListView = new ListView(ListViewCachingStrategy.RecycleElement);
+            this.DiceColorLabel = new Label();
+            this.SelectedImageDie = new Image();
+            this.DiceColorListView = new ListView(ListViewCachingStrategy.RecycleElement);
+            this.AdStackLayout = new StackLayout();
+            this.HTAd = new Image();
+            this.MicrosoftAd = new Yatzy.Controls.AdControlView();
 
             this.Resources = new ResourceDictionary();
-            var __resourceDictionary = this.Resources;
-            __resourceDictionary.Add("settingsLabelStyle", new Style(typeof(Label)) {
+            var resources = this.Resources;
+            resources.Add("settingsLabelStyle", new Style(typeof(Label)) {
                 Setters = {
                     new Setter {
                         Property = View.VerticalOptionsProperty,
@@ -71,8 +71,8 @@ namespace Yatzy.Pages
                     }
                 }
             });
-            __resourceDictionary.Add("NumberOfPlayersListviewLabelStyle", new Style(typeof(Label)) {
-                BasedOn = (Style)__resourceDictionary["settingsLabelStyle"],
+            resources.Add("NumberOfPlayersListviewLabelStyle", new Style(typeof(Label)) {
+                BasedOn = (Style)resources["settingsLabelStyle"],
                 Setters = {
                     new Setter {
                         Property = Label.TextColorProperty,
@@ -90,8 +90,8 @@ namespace Yatzy.Pages
                     }
                 }
             });
-            __resourceDictionary.Add("NumberOfGamesListviewLabelStyle", new Style(typeof(Label)) {
-                BasedOn = (Style)__resourceDictionary["settingsLabelStyle"],
+            resources.Add("NumberOfGamesListviewLabelStyle", new Style(typeof(Label)) {
+                BasedOn = (Style)resources["settingsLabelStyle"],
                 Setters = {
                     new Setter {
                         Property = Label.TextColorProperty,
@@ -109,8 +109,8 @@ namespace Yatzy.Pages
                     }
                 }
             });
-            __resourceDictionary.Add("BoardListViewLabelStyle", new Style(typeof(Label)) {
-                BasedOn = (Style)__resourceDictionary["settingsLabelStyle"],
+            resources.Add("BoardListViewLabelStyle", new Style(typeof(Label)) {
+                BasedOn = (Style)resources["settingsLabelStyle"],
                 Setters = {
                     new Setter {
                         Property = Label.TextColorProperty,
@@ -128,8 +128,8 @@ namespace Yatzy.Pages
                     }
                 }
             });
-            __resourceDictionary.Add("DiceColorListViewLabelStyle", new Style(typeof(Label)) {
-                BasedOn = (Style)__resourceDictionary["settingsLabelStyle"],
+            resources.Add("DiceColorListViewLabelStyle", new Style(typeof(Label)) {
+                BasedOn = (Style)resources["settingsLabelStyle"],
                 Setters = {
                     new Setter {
                         Property = Label.TextColorProperty,
@@ -147,8 +147,8 @@ namespace Yatzy.Pages
                     }
                 }
             });
-            __resourceDictionary.Add("settingsLabelStyle1", new Style(typeof(Label)) {
-                BasedOn = (Style)__resourceDictionary["settingsLabelStyle"],
+            resources.Add("settingsLabelStyle1", new Style(typeof(Label)) {
+                BasedOn = (Style)resources["settingsLabelStyle"],
                 Setters = {
                     new Setter {
                         Property = Label.TextColorProperty,
@@ -168,8 +168,8 @@ namespace Yatzy.Pages
                     }
                 }
             });
-            __resourceDictionary.Add("settingsLabelStyle2", new Style(typeof(Label)) {
-                BasedOn = (Style)__resourceDictionary["settingsLabelStyle"],
+            resources.Add("settingsLabelStyle2", new Style(typeof(Label)) {
+                BasedOn = (Style)resources["settingsLabelStyle"],
                 Setters = {
                     new Setter {
                         Property = Label.TextColorProperty,
@@ -195,8 +195,8 @@ namespace Yatzy.Pages
             });
             this.SetValue(Page.TitleProperty, "Settings");
             this.SetValue(BindableObject.BindingContextProperty, new GamePlayViewModel());
-            this.Resources = __resourceDictionary;
-            this.@SettingsStackLayout.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
+            this.Resources = resources;
+            this.SettingsStackLayout.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
             var scrollView = new ScrollView();
             var scrollStackLayout = new StackLayout();
             scrollStackLayout.SetValue(View.MarginProperty, new Thickness(10, 0));
@@ -222,80 +222,80 @@ namespace Yatzy.Pages
             {
                 Width = GridLength.Star
             });
-            this.@PlayerOneName.SetValue(Grid.RowProperty, 0);
-            this.@PlayerOneName.SetValue(Grid.ColumnProperty, 0);
-            this.@PlayerOneName.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Fill);
-            this.@PlayerOneName.Placeholder = (string)new Yatzy.Helpers.TranslateExtension { Text = "EnterPlayer1Name" }.ProvideValue(null);
-            this.@PlayerOneName.TextChanged += this.OnPlayerOneNameChange;
-            this.@PlayerOneName.SetValue(Entry.TextColorProperty, Color.Black);
-            grid.Children.Add(this.@PlayerOneName);
-            this.@PlayerOneNameLabel.SetValue(Grid.RowProperty, 0);
-            this.@PlayerOneNameLabel.SetValue(Grid.ColumnProperty, 1);
-            this.@PlayerOneNameLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Start);
-            this.@PlayerOneNameLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle2");
-            grid.Children.Add(this.@PlayerOneNameLabel);
-            this.@PlayerTwoName.SetValue(Grid.RowProperty, 1);
-            this.@PlayerTwoName.SetValue(Grid.ColumnProperty, 0);
-            this.@PlayerTwoName.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Fill);
-            this.@PlayerTwoName.Placeholder = (string)new Yatzy.Helpers.TranslateExtension { Text = "EnterPlayer2Name" }.ProvideValue(null);
-            this.@PlayerTwoName.TextChanged += this.OnPlayerTwoNameChange;
-            this.@PlayerTwoName.SetValue(Entry.TextColorProperty, Color.Black);
-            grid.Children.Add(this.@PlayerTwoName);
-            this.@PlayerTwoNameLabel.SetValue(Grid.RowProperty, 1);
-            this.@PlayerTwoNameLabel.SetValue(Grid.ColumnProperty, 1);
-            this.@PlayerTwoNameLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Start);
-            this.@PlayerTwoNameLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle2");
-            grid.Children.Add(this.@PlayerTwoNameLabel);
+            this.PlayerOneName.SetValue(Grid.RowProperty, 0);
+            this.PlayerOneName.SetValue(Grid.ColumnProperty, 0);
+            this.PlayerOneName.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Fill);
+            this.PlayerOneName.Placeholder = (string)new Yatzy.Helpers.TranslateExtension { Text = "EnterPlayer1Name" }.ProvideValue(null);
+            this.PlayerOneName.TextChanged += this.OnPlayerOneNameChange;
+            this.PlayerOneName.SetValue(Entry.TextColorProperty, Color.Black);
+            grid.Children.Add(this.PlayerOneName);
+            this.PlayerOneNameLabel.SetValue(Grid.RowProperty, 0);
+            this.PlayerOneNameLabel.SetValue(Grid.ColumnProperty, 1);
+            this.PlayerOneNameLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Start);
+            this.PlayerOneNameLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle2");
+            grid.Children.Add(this.PlayerOneNameLabel);
+            this.PlayerTwoName.SetValue(Grid.RowProperty, 1);
+            this.PlayerTwoName.SetValue(Grid.ColumnProperty, 0);
+            this.PlayerTwoName.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Fill);
+            this.PlayerTwoName.Placeholder = (string)new Yatzy.Helpers.TranslateExtension { Text = "EnterPlayer2Name" }.ProvideValue(null);
+            this.PlayerTwoName.TextChanged += this.OnPlayerTwoNameChange;
+            this.PlayerTwoName.SetValue(Entry.TextColorProperty, Color.Black);
+            grid.Children.Add(this.PlayerTwoName);
+            this.PlayerTwoNameLabel.SetValue(Grid.RowProperty, 1);
+            this.PlayerTwoNameLabel.SetValue(Grid.ColumnProperty, 1);
+            this.PlayerTwoNameLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Start);
+            this.PlayerTwoNameLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle2");
+            grid.Children.Add(this.PlayerTwoNameLabel);
             scrollStackLayout.Children.Add(grid);
-            this.@NumberOfPlayersLabel.SetValue(View.MarginProperty, new Thickness(0, 10, 0, 0));
-            this.@NumberOfPlayersLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
-            this.@NumberOfPlayersLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
-            this.@NumberOfPlayersLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "NumberOfPlayers" }.ProvideValue(null);
-            scrollStackLayout.Children.Add(this.@NumberOfPlayersLabel);
-            this.@NumPlayersListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
-            this.@NumPlayersListView.ItemSelected += this.OnNumPlayersItemSelectedAsync;
-            this.@NumPlayersListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
+            this.NumberOfPlayersLabel.SetValue(View.MarginProperty, new Thickness(0, 10, 0, 0));
+            this.NumberOfPlayersLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
+            this.NumberOfPlayersLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
+            this.NumberOfPlayersLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "NumberOfPlayers" }.ProvideValue(null);
+            scrollStackLayout.Children.Add(this.NumberOfPlayersLabel);
+            this.NumPlayersListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
+            this.NumPlayersListView.ItemSelected += this.OnNumPlayersItemSelectedAsync;
+            this.NumPlayersListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
                 Path = "NumberOfPlayersList"
             });
-            this.@NumPlayersListView.SetValue(ListView.RowHeightProperty, 40);
-            this.@NumPlayersListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
+            this.NumPlayersListView.SetValue(ListView.RowHeightProperty, 40);
+            this.NumPlayersListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
             var numPlayersTemplate = new DataTemplate(new NumPlayersTemplateLoader { root = this }.LoadDataTemplate);
-            this.@NumPlayersListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, numPlayersTemplate);
-            scrollStackLayout.Children.Add(this.@NumPlayersListView);
-            this.@NumberOfGamesLabel.SetValue(View.MarginProperty, new Thickness(0, 10, 0, 0));
-            this.@NumberOfGamesLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
-            this.@NumberOfGamesLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
-            this.@NumberOfGamesLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "NumberOfGames" }.ProvideValue(null);
-            scrollStackLayout.Children.Add(this.@NumberOfGamesLabel);
-            this.@NumGamesListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
-            this.@NumGamesListView.ItemSelected += this.OnNumGamesItemSelectedAsync;
-            this.@NumGamesListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
+            this.NumPlayersListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, numPlayersTemplate);
+            scrollStackLayout.Children.Add(this.NumPlayersListView);
+            this.NumberOfGamesLabel.SetValue(View.MarginProperty, new Thickness(0, 10, 0, 0));
+            this.NumberOfGamesLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
+            this.NumberOfGamesLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
+            this.NumberOfGamesLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "NumberOfGames" }.ProvideValue(null);
+            scrollStackLayout.Children.Add(this.NumberOfGamesLabel);
+            this.NumGamesListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
+            this.NumGamesListView.ItemSelected += this.OnNumGamesItemSelectedAsync;
+            this.NumGamesListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
                 Path = "NumberOfGamesList"
             });
-            this.@NumGamesListView.SetValue(ListView.RowHeightProperty, 40);
-            this.@NumGamesListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
+            this.NumGamesListView.SetValue(ListView.RowHeightProperty, 40);
+            this.NumGamesListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
             var numGamesTemplate = new DataTemplate(new NumGamesTemplateLoader { root = this }.LoadDataTemplate);
-            this.@NumGamesListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, numGamesTemplate);
-            scrollStackLayout.Children.Add(this.@NumGamesListView);
-            this.@comboBox.SetValue(VisualElement.WidthRequestProperty, 300.0);
-            this.@comboBox.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
-            this.@comboBox.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
-            this.@comboBox.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "Languages" }.ProvideValue(null);
-            this.@comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.BorderColorProperty, new Binding {
+            this.NumGamesListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, numGamesTemplate);
+            scrollStackLayout.Children.Add(this.NumGamesListView);
+            this.comboBox.SetValue(VisualElement.WidthRequestProperty, 300.0);
+            this.comboBox.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
+            this.comboBox.SetValue(View.VerticalOptionsProperty, LayoutOptions.Center);
+            this.comboBox.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "Languages" }.ProvideValue(null);
+            this.comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.BorderColorProperty, new Binding {
                 Path = "TitleTextColor"
             });
-            this.@comboBox.SetValue(Syncfusion.XForms.ComboBox.SfComboBox.IsEditableModeProperty, false);
-            this.@comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.DropDownBackgroundColorProperty, new Binding {
+            this.comboBox.SetValue(Syncfusion.XForms.ComboBox.SfComboBox.IsEditableModeProperty, false);
+            this.comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.DropDownBackgroundColorProperty, new Binding {
                 Path = "HighScoresTint"
             });
-            this.@comboBox.SetValue(Syncfusion.XForms.ComboBox.SfComboBox.TextSizeProperty, new FontSizeConverter().ConvertFromInvariantString("Large"));
-            this.@comboBox.SetValue(VisualElement.HeightRequestProperty, 60.0);
-            this.@comboBox.SetValue(View.MarginProperty, new Thickness(5, 20));
-            this.@comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.TextColorProperty, new Binding {
+            this.comboBox.SetValue(Syncfusion.XForms.ComboBox.SfComboBox.TextSizeProperty, new FontSizeConverter().ConvertFromInvariantString("Large"));
+            this.comboBox.SetValue(VisualElement.HeightRequestProperty, 60.0);
+            this.comboBox.SetValue(View.MarginProperty, new Thickness(5, 20));
+            this.comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.TextColorProperty, new Binding {
                 Path = "TitleTextColor"
             });
-            this.@comboBox.SelectionChanged += this.OnUpdateLanguageClicked;
-            this.@comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.DropDownTextColorProperty, new Binding {
+            this.comboBox.SelectionChanged += this.OnUpdateLanguageClicked;
+            this.comboBox.SetBinding(Syncfusion.XForms.ComboBox.SfComboBox.DropDownTextColorProperty, new Binding {
                 Path = "TitleTextColor"
             });
             Combo.Add((string)new Yatzy.Helpers.TranslateExtension { Text = "Dutch" }.ProvideValue(null));
@@ -310,58 +310,58 @@ namespace Yatzy.Pages
             Combo.Add((string)new Yatzy.Helpers.TranslateExtension { Text = "Russian" }.ProvideValue(null));
             Combo.Add((string)new Yatzy.Helpers.TranslateExtension { Text = "Spanish" }.ProvideValue(null));
             Combo.Add((string)new Yatzy.Helpers.TranslateExtension { Text = "Swedish" }.ProvideValue(null));
-            this.@comboBox.SetValue(Syncfusion.XForms.ComboBox.SfComboBox.ComboBoxSourceProperty, this.Combo);
-            scrollStackLayout.Children.Add(this.@comboBox);
-            this.@BoardDesignLabel.SetValue(View.MarginProperty, new Thickness(0, 10, 0, 0));
-            this.@BoardDesignLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
-            this.@BoardDesignLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
-            this.@BoardDesignLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "BoardDesignColor" }.ProvideValue(null);
-            scrollStackLayout.Children.Add(this.@BoardDesignLabel);
-            this.@BoardListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
-            this.@BoardListView.ItemSelected += this.OnBoardItemSelectedAsync;
-            this.@BoardListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
+            this.comboBox.SetValue(Syncfusion.XForms.ComboBox.SfComboBox.ComboBoxSourceProperty, this.Combo);
+            scrollStackLayout.Children.Add(this.comboBox);
+            this.BoardDesignLabel.SetValue(View.MarginProperty, new Thickness(0, 10, 0, 0));
+            this.BoardDesignLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
+            this.BoardDesignLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
+            this.BoardDesignLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "BoardDesignColor" }.ProvideValue(null);
+            scrollStackLayout.Children.Add(this.BoardDesignLabel);
+            this.BoardListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
+            this.BoardListView.ItemSelected += this.OnBoardItemSelectedAsync;
+            this.BoardListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
                 Path = "BoardList"
             });
-            this.@BoardListView.SetValue(ListView.RowHeightProperty, 40);
-            this.@BoardListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
+            this.BoardListView.SetValue(ListView.RowHeightProperty, 40);
+            this.BoardListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
             var boardPickerTemplate = new DataTemplate(new BoardTemplateLoader { root = this }.LoadDataTemplate);
-            this.@BoardListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, boardPickerTemplate);
-            scrollStackLayout.Children.Add(this.@BoardListView);
+            this.BoardListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, boardPickerTemplate);
+            scrollStackLayout.Children.Add(this.BoardListView);
             var stackLayout = new StackLayout();
             stackLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
-            this.@DiceColorLabel.SetValue(View.MarginProperty, new Thickness(0, 5));
-            this.@DiceColorLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
-            this.@DiceColorLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
-            this.@DiceColorLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "SelectedDie" }.ProvideValue(null);
-            this.@DiceColorLabel.SetBinding(Label.TextColorProperty, new Binding {
+            this.DiceColorLabel.SetValue(View.MarginProperty, new Thickness(0, 5));
+            this.DiceColorLabel.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Center);
+            this.DiceColorLabel.SetDynamicResource(VisualElement.StyleProperty, "settingsLabelStyle1");
+            this.DiceColorLabel.Text = (string)new Yatzy.Helpers.TranslateExtension { Text = "SelectedDie" }.ProvideValue(null);
+            this.DiceColorLabel.SetBinding(Label.TextColorProperty, new Binding {
                 Path = "TitleTextColor"
             });
-            stackLayout.Children.Add(this.@DiceColorLabel);
-            this.@SelectedImageDie.SetValue(VisualElement.WidthRequestProperty, 50.00);
-            this.@SelectedImageDie.SetValue(VisualElement.HeightRequestProperty, 50.00);
-            stackLayout.Children.Add(this.@SelectedImageDie);
+            stackLayout.Children.Add(this.DiceColorLabel);
+            this.SelectedImageDie.SetValue(VisualElement.WidthRequestProperty, 50.00);
+            this.SelectedImageDie.SetValue(VisualElement.HeightRequestProperty, 50.00);
+            stackLayout.Children.Add(this.SelectedImageDie);
             scrollStackLayout.Children.Add(stackLayout);
-            this.@DiceColorListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
-            this.@DiceColorListView.ItemSelected += this.OnDicecolorItemSelectedAsync;
-            this.@DiceColorListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
+            this.DiceColorListView.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
+            this.DiceColorListView.ItemSelected += this.OnDicecolorItemSelectedAsync;
+            this.DiceColorListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding {
                 Path = "DiceColorList"
             });
-            this.@DiceColorListView.SetValue(ListView.RowHeightProperty, 50);
-            this.@DiceColorListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
+            this.DiceColorListView.SetValue(ListView.RowHeightProperty, 50);
+            this.DiceColorListView.SetValue(ListView.SeparatorVisibilityProperty, SeparatorVisibility.None);
             var diceColorTemplate = new DataTemplate(new DiceColorTemplateLoader { root = this }.LoadDataTemplate);
-            this.@DiceColorListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, diceColorTemplate);
-            scrollStackLayout.Children.Add(this.@DiceColorListView);
+            this.DiceColorListView.SetValue(ItemsView<Cell>.ItemTemplateProperty, diceColorTemplate);
+            scrollStackLayout.Children.Add(this.DiceColorListView);
             scrollView.Content = scrollStackLayout;
-            this.@SettingsStackLayout.Children.Add(scrollView);
-            this.@HTAd.SetValue(View.MarginProperty, new Thickness(0));
-            this.@HTAd.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
-            this.@HTAd.SetValue(Image.SourceProperty, new ImageSourceConverter().ConvertFromInvariantString("HT320Ad.png"));
-            this.@AdStackLayout.Children.Add(this.@HTAd);
-            this.@MicrosoftAd.SetValue(View.MarginProperty, new Thickness(0));
-            this.@MicrosoftAd.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
-            this.@AdStackLayout.Children.Add(this.@MicrosoftAd);
-            this.@SettingsStackLayout.Children.Add(this.@AdStackLayout);
-            this.Content = this.@SettingsStackLayout;
+            this.SettingsStackLayout.Children.Add(scrollView);
+            this.HTAd.SetValue(View.MarginProperty, new Thickness(0));
+            this.HTAd.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
+            this.HTAd.SetValue(Image.SourceProperty, new ImageSourceConverter().ConvertFromInvariantString("HT320Ad.png"));
+            this.AdStackLayout.Children.Add(this.HTAd);
+            this.MicrosoftAd.SetValue(View.MarginProperty, new Thickness(0));
+            this.MicrosoftAd.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
+            this.AdStackLayout.Children.Add(this.MicrosoftAd);
+            this.SettingsStackLayout.Children.Add(this.AdStackLayout);
+            this.Content = this.SettingsStackLayout;
         }
     }
 }
